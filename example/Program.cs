@@ -96,7 +96,7 @@ public static class Program
         s.vehicles = Many(Items, i => Make("item " + i));
         for (int i = 0; i < Items; i++) s.vehicles[i].transform.position = new Vector3(4 * i, 0, 0);
         s.Prices = new[] { 0, 100, 250, 500, 1000 };
-        s.caaOffsetmer = new Vector3(0, 2, -6);
+        s.cameraOffset = new Vector3(0, 2, -6);
         s.Lock = Make("lock");
         s.buybtn = Make("buy");
         s.playbtn = Make("play");

@@ -25,7 +25,7 @@ public class carselection : MonoBehaviour
     public int activeObjectIdx = 0;
 
     public Camera mainCamera;
-    public Vector3 caaOffsetmer;
+    public Vector3 cameraOffset;
     public int n;
     public Button next;
     public Button previous;
@@ -79,7 +79,7 @@ public class carselection : MonoBehaviour
             // The camera eases toward the current item plus a fixed offset. A Lerp factor of 0.125
             // per frame closes one eighth of the remaining gap each frame, which makes it
             // frame-rate dependent.
-            Vector3 desiredPosition = objects[activeObjectIdx].transform.position + caaOffsetmer;
+            Vector3 desiredPosition = objects[activeObjectIdx].transform.position + cameraOffset;
            
             Vector3 smoothedPosition = Vector3.Lerp(transform.position, desiredPosition, smoothSpeed);
             transform.position = smoothedPosition;

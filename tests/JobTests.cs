@@ -119,7 +119,7 @@ public class SelectionTests : Fresh
         Program.Frame();
         Assert.Equal("70", s.CoinTxt.text);
         Assert.Equal("100 ", s.PriceText.text);
-        Assert.Equal(Vector3.Lerp(from, s.vehicles[1].transform.position + s.caaOffsetmer, 0.125f), s.transform.position);
+        Assert.Equal(Vector3.Lerp(from, s.vehicles[1].transform.position + s.cameraOffset, 0.125f), s.transform.position);
     }
 
     [Fact]
