@@ -39,7 +39,7 @@ public class carselection : MonoBehaviour
 
     private void Awake()
     {
-        if ((instence == null))
+        if (instence == null)
         {
             instence = this;
         }
@@ -168,7 +168,7 @@ public class carselection : MonoBehaviour
             enoughcash_pnl.gameObject.SetActive(true);
             playbtn.SetActive(false);
         }
-        else if ((PlayerPrefs.GetInt("TotalCash") >= Prices[activeObjectIdx]))
+        else if (PlayerPrefs.GetInt("TotalCash") >= Prices[activeObjectIdx])
         {
         
             // Coins are deducted before ownership is written. The item is not saved as the current
